@@ -720,7 +720,7 @@ namespace GraEditor
 		public Bitmap SourceBitmap
 		{
 			get{return sourceBitmap;}
-			set{sourceBitmap=value;}
+			set{sourceBitmap=value; Canvas.Instance.Init(value, value.Size, Canvas.Instance.BackColor);}
 		}
 
 		public string SourceBitmapFilePath
@@ -763,6 +763,11 @@ namespace GraEditor
 			if(EplainBitmapFilePath.Trim().Length<=1)
 			{
 				MessageBox.Show(this,"保存产品说明图出错，关闭后重试！");
+			}
+			else
+			{
+				EplainBitmap = Canvas.Instance.CreateBitmap();
+				Canvas.SaveBitmap(EplainBitmap, EplainBitmapFilePath);
 			}
 		}
 

@@ -183,6 +183,7 @@ namespace GraEditor.DrawTools
             if (textBox == null) return;
             if (e.KeyCode == Keys.Return)
             {
+                EndTextEditing(true);
             }
             else if (e.KeyCode == Keys.Escape)
             {
