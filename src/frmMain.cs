@@ -115,6 +115,7 @@ namespace GraEditor
 			InitGraDrawTool();
 
 			UpdateFontPanel();
+			OnViewZoomChanged();
 			UpdateColorBtnImage(DrawEnvMgr.Instance.Color);
 
 			// Attached before the first SetActiveTool so the freehand tool's tip reaches the
@@ -1591,6 +1592,7 @@ namespace GraEditor
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frmMain";
             this.Text = "frmMain";
+            this.KeyPreview = true;
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.frmMain_KeyUp);
             ((System.ComponentModel.ISupportInitialize)(this.sbPanelTip)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.sbPanelFont)).EndInit();

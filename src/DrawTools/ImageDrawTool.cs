@@ -72,11 +72,11 @@ namespace GraEditor.DrawTools
         {
             if (!isDrawing) return;
             isDrawing = false;
-            // A drag under 5 in both width and height ends here without opening the file dialog.
-            if (rectGra.Rect.Width < 5 && rectGra.Rect.Height < 5) return;
             // The preview frame is removed before the dialog, so a cancelled dialog leaves nothing
             // new on the canvas.
             Canvas.Instance.GraList.Remove(rectGra);
+            // A drag under 5 in both width and height ends here without opening the file dialog.
+            if (rectGra.Rect.Width < 5 && rectGra.Rect.Height < 5) return;
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter =

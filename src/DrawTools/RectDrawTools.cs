@@ -6,27 +6,41 @@ using GraEditor.Elements;
 namespace GraEditor.DrawTools
 {
     /// <summary>
-    /// Press, drag and release draw a rectangle-shaped element; Shift makes it a square (or a
-    /// circle).
+    /// Press, drag and release draw a rectangle or an ellipse, framed with the current pen or
+    /// filled with the current brush; Shift makes it a square or a circle.
     /// </summary>
     public abstract class RectDrawTool : GraDrawTool
     {
         #region 成员变量
+        GraDrawType type;
+        GraDrawMode mode;
+        bool isEllipse;
         RectGra rectGra;
         Point ptStart;
         Point ptPre;
         #endregion
 
         #region 构造函数
-        protected RectDrawTool()
+        protected RectDrawTool(GraDrawType type, GraDrawMode mode, bool isEllipse)
         {
+            this.type = type;
+            this.mode = mode;
+            this.isEllipse = isEllipse;
             toolCursor = Cursors.Cross;
         }
         #endregion
 
-        #region 方法
-        protected abstract RectGra CreateRectGra(Rectangle rect);
+        #region 属性
+        public override GraDrawType Type
+        {
+            get
+            {
+                return type;
+            }
+        }
+        #endregion
 
+        #region 方法
         public override void OnMouseDown(MouseEventArgs e)
         {
             isDrawing = true;
@@ -34,7 +48,13 @@ namespace GraEditor.DrawTools
             ptPre = ptStart;
             Point pt = Canvas.Instance.MainView.ConvertViewToCanvasPt(ptStart);
 
-            rectGra = CreateRectGra(new Rectangle(pt, new Size(0, 0)));
+            Rectangle rect = new Rectangle(pt, new Size(0, 0));
+            Pen pen = DrawEnvMgr.Instance.Pen;
+            Brush brush = DrawEnvMgr.Instance.Brush;
+            if (isEllipse)
+                rectGra = new EllipseGra(pen, brush, mode, rect);
+            else
+                rectGra = new RectGra(pen, brush, mode, rect);
             Canvas.Instance.AddGra(rectGra);
         }
 
@@ -64,53 +84,29 @@ namespace GraEditor.DrawTools
 
     public class FrameRectDrawTool : RectDrawTool
     {
-        public override GraDrawType Type
+        public FrameRectDrawTool() : base(GraDrawType.FrameRect, GraDrawMode.Frame, false)
         {
-            get { return GraDrawType.FrameRect; }
-        }
-
-        protected override RectGra CreateRectGra(Rectangle rect)
-        {
-            return new RectGra(DrawEnvMgr.Instance.Pen, DrawEnvMgr.Instance.Brush, GraDrawMode.Frame, rect);
         }
     }
 
     public class FillRectDrawTool : RectDrawTool
     {
-        public override GraDrawType Type
+        public FillRectDrawTool() : base(GraDrawType.FillRect, GraDrawMode.Fill, false)
         {
-            get { return GraDrawType.FillRect; }
-        }
-
-        protected override RectGra CreateRectGra(Rectangle rect)
-        {
-            return new RectGra(DrawEnvMgr.Instance.Pen, DrawEnvMgr.Instance.Brush, GraDrawMode.Fill, rect);
         }
     }
 
     public class FrameEllipseDrawTool : RectDrawTool
     {
-        public override GraDrawType Type
+        public FrameEllipseDrawTool() : base(GraDrawType.FrameEllipse, GraDrawMode.Frame, true)
         {
-            get { return GraDrawType.FrameEllipse; }
-        }
-
-        protected override RectGra CreateRectGra(Rectangle rect)
-        {
-            return new EllipseGra(DrawEnvMgr.Instance.Pen, DrawEnvMgr.Instance.Brush, GraDrawMode.Frame, rect);
         }
     }
 
     public class FillEllipseDrawTool : RectDrawTool
     {
-        public override GraDrawType Type
+        public FillEllipseDrawTool() : base(GraDrawType.FillEllipse, GraDrawMode.Fill, true)
         {
-            get { return GraDrawType.FillEllipse; }
-        }
-
-        protected override RectGra CreateRectGra(Rectangle rect)
-        {
-            return new EllipseGra(DrawEnvMgr.Instance.Pen, DrawEnvMgr.Instance.Brush, GraDrawMode.Fill, rect);
         }
     }
 }

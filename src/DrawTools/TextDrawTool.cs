@@ -132,9 +132,9 @@ namespace GraEditor.DrawTools
             if (isJustEditing) return;
             if (!isDrawing) return;
             isDrawing = false;
+            Canvas.Instance.GraList.Remove(rectGra);
             // Same 5-unit threshold as the image tool.
             if (rectGra.Rect.Width < 5 && rectGra.Rect.Height < 5) return;
-            Canvas.Instance.GraList.Remove(rectGra);
 
             textBox = new TextBox();
             textBox.Multiline = true;
