@@ -533,6 +533,8 @@ namespace GraEditor
 		{
 			try
 			{
+				// Mono's print preview leaves its own controller on the document, which prints nothing.
+				this.printDocument1.PrintController = new StandardPrintController();
 				this.printDocument1.Print();
 			}
 			catch (Exception ex)
@@ -713,6 +715,9 @@ namespace GraEditor
 		private void tlbtnreload_Click()
 		{
 			Canvas.Instance.ReloadCanvas();
+			//撤销恢复
+			tlBtnUndo_Click();
+			tlBtnRedo_Click();
 		}
 		#endregion
 		/// <summary>
