@@ -59,7 +59,10 @@ namespace GraEditor.Tests
             start.Tick += delegate
             {
                 start.Stop();
-                Editor ed = new Editor((frmMain)Application.OpenForms[0]);
+                frmMain main = null;
+                foreach (Form form in Application.OpenForms)
+                    if (form is frmMain) main = (frmMain)form;
+                Editor ed = new Editor(main);
                 try
                 {
                     act(ed);
