@@ -209,6 +209,21 @@ namespace GraEditor.Tests
         /// </summary>
         public static void ChooseFile(object fileDialog, string path)
         {
+            // Mono's dialog makes thumbnails on a thread that holds this lock while it calls the
+            // window; closing the dialog before that ends dead-locks, so it ends first.
+            object view = typeof(FileDialog).GetField("mwfFileView", All).GetValue(fileDialog);
+            object creator = view.GetType().GetField("thumbCreator", All).GetValue(view);
+            object busy = creator == null ? new object() : creator.GetType().GetField("lockobject", All).GetValue(creator);
+            for (int i = 0; i < 500; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+                if (i >= 10 && System.Threading.Monitor.TryEnter(busy))
+                {
+                    System.Threading.Monitor.Exit(busy);
+                    break;
+                }
+            }
             ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(fileDialog)).Text = path;
             ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(fileDialog)).PerformClick();
         }

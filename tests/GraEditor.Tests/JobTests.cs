@@ -241,16 +241,16 @@ namespace GraEditor.Tests
             // The first save of an opened file asks, with its name filled in; the next does not.
             ed.Press("tlBtnFillRect");
             ed.Drag(20, 10, 30, 20);
+            string png = TempFile("save.png");
             Answer(DialogResult.OK, dlg =>
             {
                 Assert.Equal(file, ((SaveFileDialog)dlg).FileName);
-                ChooseFile(dlg, file);
+                ChooseFile(dlg, png);
             });
-            Answer(DialogResult.OK);
             ed.Press("tlBtnSave");
             ed.Drag(30, 20, 40, 30);
             ed.Press("tlBtnSave");
-            using (Bitmap saved = new Bitmap(file))
+            using (Bitmap saved = new Bitmap(png))
                 Assert.Equal(Color.Black.ToArgb(), saved.GetPixel(35, 25).ToArgb());
 
             string jpg = TempFile("saveas.jpg");
