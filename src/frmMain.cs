@@ -859,13 +859,13 @@ namespace GraEditor
 			string s = System.IO.Path.GetExtension(fileName);
 
 			if (s == ".bmp")
-				return 1;
-
-			if (s == ".jpg")
 				return 2;
 
-			if (s == ".5gif")
+			if (s == ".jpg")
 				return 3;
+
+			if (s == ".gif")
+				return 4;
 
 			return 1;
 		}
