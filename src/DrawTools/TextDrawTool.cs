@@ -165,6 +165,8 @@ namespace GraEditor.DrawTools
             if (textBox == null) return;
             isJustEditing = false;
             Canvas.Instance.MainView.Controls.Remove(textBox);
+            // The removed box held the keyboard focus; give it back to the window so its keys work.
+            Canvas.Instance.MainView.FindForm().Focus();
             // Empty text creates no element. The TextGra gets the unscaled font and the canvas
             // rectangle from the drag.
             if (isValid && textBox.Text != null && textBox.Text.Length != 0)

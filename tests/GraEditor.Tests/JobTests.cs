@@ -98,6 +98,7 @@ namespace GraEditor.Tests
             box.Text = "Hello";
             Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Assert.Empty(ed.View.Controls);
+            Assert.True(ed.Form.ContainsFocus); // the window's keys work again
             Assert.IsType<Elements.TextGra>(Canvas.Instance.GraList[Canvas.Instance.GraList.Count - 1]);
             Assert.Contains(Pixels(100, 300, 300, 50), c => c.R < 128);
         }
