@@ -95,6 +95,14 @@ namespace GraEditor
 			get { return backColor; }
 			set
 			{
+				// Erase elements carry the background colour, so they follow it.
+				foreach (GraElement ent in graList)
+				{
+					if (ent is EraseLinesGra || ent is EraseRectGra)
+						ent.PenExt.Color = value;
+					if (ent is EraseRectGra)
+						ent.BrushExt.Color = value;
+				}
 				backColor = value;
 				Update();
 			}
@@ -208,7 +216,15 @@ namespace GraEditor
 			if (dlg.ShowDialog() != DialogResult.OK)
 				return false;
 
-			fileBitmap = new Bitmap(dlg.FileName);
+			try
+			{
+				fileBitmap = new Bitmap(dlg.FileName);
+			}
+			catch (ArgumentException ex)
+			{
+				MessageBox.Show("打开图片出错 - " + ex.Message);
+				return false;
+			}
 			Init(fileBitmap, fileBitmap.Size, backColor);
 			// Not saved once, so the first save asks before overwriting the file.
 			Name = dlg.FileName;

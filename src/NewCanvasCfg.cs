@@ -35,11 +35,12 @@ namespace GraEditor
 		}
 
 		/// <summary>
-		/// White unless another colour is chosen.
+		/// White unless set or another colour is chosen.
 		/// </summary>
 		public Color CanvasBackColor
 		{
 			get { return canvasBackColor; }
+			set { canvasBackColor = btnBackColor.BackColor = value; }
 		}
 		#endregion
 

@@ -942,6 +942,7 @@ namespace GraEditor
 			NewCanvasCfg cfg = new NewCanvasCfg();
 			cfg.Text = "修改画布";
 			cfg.CanvasSize = Canvas.Instance.Size;
+			cfg.CanvasBackColor = Canvas.Instance.BackColor;
 
 			// The dialog's background colour is applied together with the new size.
 			if (DialogResult.OK == cfg.ShowDialog())
@@ -992,6 +993,8 @@ namespace GraEditor
 					}
 				}
 				g.Clip = oldRegion;
+				canvasRegion.Dispose();
+				oldRegion.Dispose();
 			}
 			catch (Exception ex)
 			{

@@ -87,6 +87,8 @@ namespace GraEditor.DrawTools
                 g.DrawLine(erasePen, ptPreView, ptView);
 
                 g.Clip = oldRegion;
+                region.Dispose();
+                oldRegion.Dispose();
             }
             ptPreView = ptView;       
         }

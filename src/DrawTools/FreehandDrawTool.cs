@@ -78,6 +78,8 @@ namespace GraEditor.DrawTools
                 g.DrawLine(pen, ptPreView, ptView);
 
                 g.Clip = oldRegion;
+                region.Dispose();
+                oldRegion.Dispose();
 
               
             }

@@ -16,6 +16,7 @@ namespace GraEditor.DrawTools
         RectGra rectGra;
         Point ptStart;
         Point ptPre;
+        Point ptStartView;
 
         public ImageDrawTool()
         {
@@ -38,6 +39,7 @@ namespace GraEditor.DrawTools
             // points are compared in the same space.
             ptStart = GetRoundPoint(ptStart);
             ptPre = ptStart;
+            ptStartView = ptStart;
             ptStart = Canvas.Instance.MainView.ConvertViewToCanvasPt(ptStart);
 
             // This DarkBlue frame is only a drag preview; it goes straight into GraList rather
@@ -57,7 +59,7 @@ namespace GraEditor.DrawTools
             ptEnd = GetRoundPoint(ptEnd);
             if ((ModifierKeys & Keys.Shift) == Keys.Shift)
             {
-                ptEnd = RegularEndPt(ptStart, ptEnd);
+                ptEnd = RegularEndPt(ptStartView, ptEnd);
             }
             if (ptEnd == ptPre) return;
             ptPre = ptEnd;
@@ -85,7 +87,15 @@ namespace GraEditor.DrawTools
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                Bitmap bmp = new Bitmap(openFileDialog.FileName);
+                Bitmap bmp = null;
+                try
+                {
+                    bmp = new Bitmap(openFileDialog.FileName);
+                }
+                catch (ArgumentException ex)
+                {
+                    MessageBox.Show("打开图片出错 - " + ex.Message);
+                }
                 if (bmp != null)
                 {
                     ImageGra imageGra = new ImageGra(bmp, rectGra.Rect);
@@ -93,6 +103,7 @@ namespace GraEditor.DrawTools
                 }
 
             }
+            openFileDialog.Dispose();
             rectGra = null;
         }
     }

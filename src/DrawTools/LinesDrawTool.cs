@@ -124,7 +124,7 @@ namespace GraEditor.DrawTools
 
         public override void OnKeyUp(KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return)
+            if (isDrawing && (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return))
             {
                 isDrawing = false;
                 // This local hides the field. The trailing preview is swapped for the last click

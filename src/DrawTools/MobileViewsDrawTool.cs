@@ -22,12 +22,14 @@ namespace GraEditor.DrawTools
         /// is the idle cursor.
         /// </summary>
         private Bitmap cursorBmp56 = new Bitmap(Properties.Resources.hand_48, new Size(60, 60));
+        private Cursor cursor56;
         #endregion
 
         #region 构造函数
         public MobileViewsDrawTool()
         {
             toolCursor = new Cursor(cursorBmp64.GetHicon());
+            cursor56 = new Cursor(cursorBmp56.GetHicon());
         }
         #endregion
 
@@ -57,7 +59,7 @@ namespace GraEditor.DrawTools
             ptStart = GetRoundPoint(ptStart);
             ptPre = ptStart;
 
-            Canvas.Instance.MainView.Cursor = new Cursor(cursorBmp56.GetHicon());
+            Canvas.Instance.MainView.Cursor = cursor56;
         }
 
         public override void OnMouseMove(MouseEventArgs e)
@@ -135,7 +137,7 @@ namespace GraEditor.DrawTools
         public override void OnMouseUp(MouseEventArgs e)
         {
             isDrawing = false;
-            Canvas.Instance.MainView.Cursor = new Cursor(cursorBmp64.GetHicon());
+            Canvas.Instance.MainView.Cursor = toolCursor;
         }
         #endregion
     }

@@ -176,6 +176,8 @@ namespace GraEditor.DrawTools
                 Canvas.Instance.AddGra(textGra);
                 rectGra = null;
             }
+            textBox.Dispose();
+            textBox.Font.Dispose();
             // A null textBox is what IsActive and the key handler test for an open box.
             textBox = null;
             Canvas.Instance.Update();

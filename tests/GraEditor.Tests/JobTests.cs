@@ -42,6 +42,7 @@ namespace GraEditor.Tests
             AssertPixel(Color.White, 200, 301);
 
             ed.Press("tlBtnLines");
+            ed.Key(Keys.Escape); // no line to end yet
             ed.Click(100, 400);
             ed.Mouse("MouseMove", 200, 400);
             ed.Click(200, 400);
@@ -87,6 +88,12 @@ namespace GraEditor.Tests
                 bmp.Save(file);
             }
             ed.Press("tlBtnImage");
+            string bad = TempFile("bad.png");
+            File.WriteAllText(bad, "no image");
+            Answer(DialogResult.OK, dlg => ChooseFile(dlg, bad));
+            Answer(DialogResult.OK); // the error message
+            ed.Drag(100, 100, 300, 200);
+            Assert.Empty(Canvas.Instance.GraList);
             Answer(DialogResult.OK, dlg => ChooseFile(dlg, file));
             ed.Drag(100, 100, 300, 200);
             AssertPixel(Color.Red, 150, 150);
@@ -233,6 +240,12 @@ namespace GraEditor.Tests
                 bmp.SetPixel(5, 5, Color.Green);
                 bmp.Save(file);
             }
+            string bad = TempFile("bad.png");
+            File.WriteAllText(bad, "no image");
+            Answer(DialogResult.OK, dlg => ChooseFile(dlg, bad));
+            Answer(DialogResult.OK); // the error message
+            ed.Press("tlBtnOpen");
+            Assert.Equal(new Size(300, 200), Canvas.Instance.Size);
             Answer(DialogResult.OK, dlg => ChooseFile(dlg, file));
             ed.Press("tlBtnOpen");
             Assert.Equal(new Size(40, 30), Canvas.Instance.Size);
@@ -282,6 +295,15 @@ namespace GraEditor.Tests
             ed.Get<ToolStripMenuItem>("menuItemCanvasSize").PerformClick();
             Assert.Equal(new Size(250, 150), Canvas.Instance.Size);
             Assert.Equal(new Size(250, 150), ed.View.AutoScrollMinSize);
+            AssertPixel(Color.Cyan, 240, 140); // the background is kept
+
+            Answer(DialogResult.OK, dlg =>
+            {
+                Answer(DialogResult.OK, colorDlg => ((ColorDialog)colorDlg).Color = Color.Yellow);
+                Call(dlg, "btnBackColor_Click", dlg, EventArgs.Empty);
+            });
+            ed.Get<ToolStripMenuItem>("menuItemCanvasSize").PerformClick();
+            AssertPixel(Color.Yellow, 200, 100);
         }
 
         [Fact]

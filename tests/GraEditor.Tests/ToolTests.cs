@@ -29,6 +29,11 @@ namespace GraEditor.Tests
             protected override Keys ModifierKeys { get { return Keys.Shift; } }
         }
 
+        class ShiftImageTool : ImageDrawTool
+        {
+            protected override Keys ModifierKeys { get { return Keys.Shift; } }
+        }
+
         public void Dispose()
         {
             ed.Dispose();
@@ -58,6 +63,13 @@ namespace GraEditor.Tests
             ed.Drag(400, 400, 500, 430);
             AssertPixel(Color.Black, 450, 500);
             AssertPixel(Color.White, 450, 450);
+
+            ed.Press("tlBtnZoomIn");
+            Use(new ShiftImageTool());
+            ed.Mouse("MouseDown", 100, 300);
+            ed.Mouse("MouseMove", 300, 350);
+            Rectangle frame = ((Elements.RectGra)Canvas.Instance.GraList[Canvas.Instance.GraList.Count - 1]).Rect;
+            Assert.Equal(frame.Width, frame.Height);
         }
 
         [Fact]
@@ -135,9 +147,12 @@ namespace GraEditor.Tests
             ToolBar bar = ed.Get<ToolBar>("GE_toolBar");
             object[] message = { Message.Create(bar.Handle, 0x101, (IntPtr)Keys.Return, IntPtr.Zero) };
             Call(bar, "ProcessKeyMessage", message);
+            ed.Press("tlBtnZoomIn");
+            ed.Key(Keys.Return); // the ended line stays as it is
             ed.Mouse("MouseMove", 200, 300);
             AssertPixel(Color.Black, 150, 100);
             AssertPixel(Color.White, 200, 200);
+            AssertPixel(Color.White, 184, 92);
         }
     }
 }
