@@ -48,6 +48,21 @@ namespace GraEditor.DrawTools
                 return "双击鼠标左键，完成画线";
             }
         }
+
+        public override bool IsActive
+        {
+            get
+            {
+                return base.IsActive;
+            }
+            // Switching the tool off ends the polyline being drawn, as Enter does.
+            set
+            {
+                base.IsActive = value;
+                if (!value)
+                    OnKeyUp(new KeyEventArgs(Keys.Return));
+            }
+        }
         #endregion
 
         #region 方法

@@ -153,6 +153,13 @@ namespace GraEditor.Tests
             AssertPixel(Color.Black, 150, 100);
             AssertPixel(Color.White, 200, 200);
             AssertPixel(Color.White, 184, 92);
+
+            ed.Click(100, 400);
+            ed.Press("tlBtnLine");
+            ed.Press("tlBtnLines");
+            ed.Click(300, 400);
+            ed.Mouse("MouseMove", 400, 400);
+            AssertPixel(Color.White, 166, 333); // a new line, not joined to the one left open
         }
     }
 }
