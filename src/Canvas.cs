@@ -95,7 +95,8 @@ namespace GraEditor
 			get { return backColor; }
 			set
 			{
-				// Erase elements carry the background colour, so they follow it.
+				// Erase elements carry the background colour, so they follow it; otherwise erased
+				// areas would show up in the old colour.
 				foreach (GraElement ent in graList)
 				{
 					if (ent is EraseLinesGra || ent is EraseRectGra)

@@ -915,20 +915,7 @@ namespace GraEditor
 
 			if (DialogResult.OK == dlg.ShowDialog())
 			{
-				// Erase elements carry the background colour, so they are recoloured along with
-				// it; otherwise erased areas would show up in the old colour.
-				foreach (GraElement item in Canvas.Instance.GraList)
-				{
-					if (item is EraseLinesGra)
-					{
-						item.PenExt.Color = dlg.Color;
-					}
-					if (item is EraseRectGra)
-					{
-						item.PenExt.Color = dlg.Color;
-						item.BrushExt.Color = dlg.Color;
-					}
-				}
+				// Canvas.BackColor recolours the erase elements along with the background.
 				Canvas.Instance.BackColor = dlg.Color;
 			}
 		}
